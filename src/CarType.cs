@@ -1,0 +1,6 @@
+public enum CarType
+{
+    Player,
+    GeneralAI,
+    BlockAI
+}

@@ -1,0 +1,5 @@
+public enum EnvironmentType
+{
+    day,
+    night
+}
