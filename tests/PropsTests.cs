@@ -26,7 +26,7 @@ public class PropsTests
         Scene.Touch(scene.bike, car);
         Assert.Equal(GameStatus.Gaming, GameDate.gameStatus);
         Assert.Equal(1, GameDate.hitCarNumber);
-        Assert.Single(AudionManger.inter.audionObjects, o => o.isPlaying && o.gameObject.name == "car_crash");
+        Assert.Equal(1, RideTests.Playing("car_crash"));
         Assert.True(car.rigidbody.useGravity);
         Assert.False(car.collider.isTrigger);
         Assert.True(car.rigidbody.velocity.y > 0);

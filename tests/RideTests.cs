@@ -6,7 +6,7 @@ using Xunit;
 
 public class RideTests
 {
-    private static int Playing(string name) => AudionManger.inter.audionObjects.FindAll(o => o.isPlaying && o.gameObject.name == name).Count;
+    internal static int Playing(string name) => AudionManger.inter.audionObjects.FindAll(o => o.isPlaying && o.gameObject.name == name).Count;
 
     [Fact]
     public void DayAndNightLightTheScene()
