@@ -13,7 +13,7 @@ Console.WriteLine($"environment {EnvironmentSetting.environmentType}: fog {Rende
 
 void Show(string step)
 {
-    Console.WriteLine($"{step}: {GameDate.gameStatus}, bike speed {bike.getMoveSpeed:0.0}, x {bike.transform.position.x:0.0}, N2O {bike.N2O}, boost {bike.isUseN2O}, distance {GameDate.gameDistance}, hits {GameDate.hitCarNumber}, sounds [{string.Join(" ", AudionManger.inter.audionObjects.Where(o => o.isPlaying).Select(o => o.gameObject.name))}]");
+    Console.WriteLine($"{step}: {GameDate.gameStatus}, bike speed {bike.getMoveSpeed:0.0}, x {bike.transform.position.x:0.0}, N2O {bike.N2O}, boost {bike.isUseN2O}, distance {GameDate.gameDistance:0}, hits {GameDate.hitCarNumber}, sounds [{string.Join(" ", AudionManger.inter.audionObjects.Where(o => o.isPlaying).Select(o => o.gameObject.name))}]");
     foreach (Car car in scene.traffic)
     {
         Console.WriteLine($"  {car.gameObject.name}: speed {car.moveSpeed}, lane {Mathf.RoundToInt(car.transform.position.x / 4) + 1}, {car.transform.position.z - bike.transform.position.z:0} ahead");

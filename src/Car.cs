@@ -301,8 +301,7 @@ public class Car : MonoBehaviour
 
 
 
-        // Rounding up makes any nonzero movement in a frame add at least 1.
-        GameDate.gameDistance += Mathf.CeilToInt(curMoveSpeed * Time.deltaTime);
+        GameDate.gameDistance += curMoveSpeed * Time.deltaTime;
 
         myTransform.Translate(0, 0, curMoveSpeed * Time.deltaTime);
 

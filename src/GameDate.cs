@@ -12,7 +12,7 @@ public class GameDate
     // Car sets 2 while the throttle is held.
     public static float throttleSpeed = 1;
 
-    public static int gameDistance = 0;
+    public static float gameDistance = 0;
 
     public static int hitCarNumber = 0;
 }

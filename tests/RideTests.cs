@@ -34,8 +34,7 @@ public class RideTests
         Car bike = scene.bike;
         scene.Run(4);
         Assert.InRange(bike.getMoveSpeed, 29.8f, 30.2f);
-        // Each frame moves less than 1, and rounding up counts it as 1.
-        Assert.Equal(200, GameDate.gameDistance);
+        Assert.Equal(bike.transform.position.z, GameDate.gameDistance, 2);
         Assert.Equal(-20 * bike.transform.position.z, bike.motoWheelF.localEulerAngles.x, 2);
 
         bike.Throttle(true);
