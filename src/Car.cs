@@ -325,7 +325,7 @@ public class Car : MonoBehaviour
             else if (Input.GetKey(KeyCode.D))
             {
 
-                ac = new Vector3((0.5f), 0, 0);
+                ac = new Vector3(0.5f, 0, 0);
             }
             else
             {
@@ -556,7 +556,7 @@ public class Car : MonoBehaviour
     {
         // The player's sideways speed and lean scale with speed relative to moveSpeed, capped at
         // 1. For example, 15 of 30 gives half.
-        float ss = curMoveSpeed * 1.0f / moveSpeed;
+        float ss = curMoveSpeed / moveSpeed;
         if (ss > 1)
             ss = 1;
         float cshiftSpeed = shiftSpeed * ss;
